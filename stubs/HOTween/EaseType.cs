@@ -1,0 +1,11 @@
+// Stand-in for the HOTween plug-in's EaseType: the easing curves a tween can use.
+namespace Holoville.HOTween
+{
+	public enum EaseType
+	{
+		Linear,
+		EaseInQuad,
+		EaseOutQuad,
+		EaseInOutQuad
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for NGUI's TweenPosition: tweens its object's localPosition.
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void Sample(float factor)
+	{
+		transform.localPosition = Vector3.Lerp(from, to, factor);
+	}
+}

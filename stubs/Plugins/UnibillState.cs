@@ -1,0 +1,7 @@
+// Stand-in for the Unibill plug-in's UnibillState: how the biller's start-up went.
+public enum UnibillState
+{
+	SUCCESS,
+	SUCCESS_WITH_ERRORS,
+	CRITICAL_ERROR
+}

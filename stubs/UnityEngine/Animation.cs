@@ -1,0 +1,498 @@
+// Stand-in for the game engine's legacy Animation (UnityEngine): named placeholder clips with a length, a wrap mode and events; nothing is posed.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum WrapMode
+	{
+		Default = 0,
+		Once = 1,
+		Loop = 2,
+		PingPong = 4,
+		ClampForever = 8,
+	}
+
+	public enum QueueMode
+	{
+		CompleteOthers = 0,
+		PlayNow = 2,
+	}
+
+	public enum PlayMode
+	{
+		StopSameLayer = 0,
+		StopAll = 4,
+	}
+
+	/// <summary>A call made when a clip's time passes time: functionName with an optional argument.</summary>
+	public sealed class AnimationEvent
+	{
+		public float time;
+		public string functionName = string.Empty;
+		public string stringParameter = string.Empty;
+		public int intParameter;
+		public float floatParameter;
+	}
+
+	/// <summary>A blank clip: only its length, wrap mode and events.</summary>
+	public sealed class AnimationClip : Object
+	{
+		private List<AnimationEvent> m_Events = new List<AnimationEvent>();
+
+		public float length { get; set; }
+		public WrapMode wrapMode { get; set; }
+
+		public AnimationEvent[] events
+		{
+			get { return m_Events.ToArray(); }
+		}
+
+		public void AddEvent(AnimationEvent evt)
+		{
+			// Kept in time order (stable for equal times).
+			int i = m_Events.Count;
+			while (i > 0 && m_Events[i - 1].time > evt.time)
+			{
+				i--;
+			}
+			m_Events.Insert(i, evt);
+		}
+
+		internal List<AnimationEvent> EventList { get { return m_Events; } }
+	}
+
+	/// <summary>The playback state of one clip of an Animation.</summary>
+	public sealed class AnimationState
+	{
+		internal Animation owner;
+		internal bool playing;
+		internal bool fresh;
+		internal int playId;
+		internal WrapMode playWrap;
+		private float m_Time;
+
+		internal AnimationState(Animation owner, AnimationClip clip, string name)
+		{
+			this.owner = owner;
+			this.clip = clip;
+			this.name = name;
+			wrapMode = clip.wrapMode;
+			speed = 1f;
+		}
+
+		public AnimationClip clip { get; private set; }
+		public string name { get; set; }
+		public float speed { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public float length { get { return clip.length; } }
+
+		public float time
+		{
+			get { return m_Time; }
+			set { m_Time = value; }
+		}
+
+		public float normalizedTime
+		{
+			get { return length > 0f ? m_Time / length : 0f; }
+			set { m_Time = value * length; }
+		}
+
+		/// <summary>Whether the state plays.</summary>
+		public bool enabled
+		{
+			get { return playing; }
+			set
+			{
+				if (value && !playing)
+				{
+					owner.StartState(this);
+				}
+				else if (!value && playing)
+				{
+					playing = false;
+					playId++;
+				}
+			}
+		}
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		[SerializeField]
+		private AnimationClip m_Clip;
+		[SerializeField]
+		private bool m_PlayAutomatically = true;
+		[SerializeField]
+		private WrapMode m_WrapMode = WrapMode.Default;
+		private List<AnimationState> states = new List<AnimationState>();
+		private List<KeyValuePair<AnimationState, WrapMode>> queue = new List<KeyValuePair<AnimationState, WrapMode>>();
+
+		/// <summary>The default clip; when unset, the first clip added.</summary>
+		public AnimationClip clip
+		{
+			get { return m_Clip != null ? m_Clip : (states.Count > 0 ? states[0].clip : null); }
+			set { m_Clip = value; }
+		}
+
+		public bool playAutomatically
+		{
+			get { return m_PlayAutomatically; }
+			set { m_PlayAutomatically = value; }
+		}
+
+		/// <summary>The wrap mode of the clips played from now on whose own mode is Default.</summary>
+		public WrapMode wrapMode
+		{
+			get { return m_WrapMode; }
+			set { m_WrapMode = value; }
+		}
+
+		public bool isPlaying
+		{
+			get
+			{
+				foreach (AnimationState s in states)
+				{
+					if (s.playing)
+					{
+						return true;
+					}
+				}
+				return false;
+			}
+		}
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				foreach (AnimationState s in states)
+				{
+					if (s.name == name)
+					{
+						return s;
+					}
+				}
+				return null;
+			}
+		}
+
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			AnimationState old = this[newName];
+			if (old != null)
+			{
+				states.Remove(old);
+			}
+			states.Add(new AnimationState(this, clip, newName));
+		}
+
+		public AnimationClip GetClip(string name)
+		{
+			AnimationState s = this[name];
+			return s != null ? s.clip : null;
+		}
+
+		public bool Play()
+		{
+			AnimationClip c = clip;
+			if (c == null)
+			{
+				return false;
+			}
+			foreach (AnimationState s in states)
+			{
+				if (s.clip == c)
+				{
+					return Play(s.name);
+				}
+			}
+			AddClip(c, c.name);
+			return Play(c.name);
+		}
+
+		/// <summary>Plays the clip, stopping the others; a clip already playing goes on from where it is.</summary>
+		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
+		{
+			AnimationState s = this[animation];
+			if (s == null)
+			{
+				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
+				return false;
+			}
+			foreach (AnimationState other in states)
+			{
+				if (other != s && other.playing)
+				{
+					StopState(other);
+				}
+			}
+			StartState(s);
+			return true;
+		}
+
+		/// <summary>No blending here: the clip takes over at once.</summary>
+		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer)
+		{
+			Play(animation, mode);
+		}
+
+		/// <summary>PlayNow starts the clip at once; CompleteOthers starts it once the playing clips end (at once when none plays).</summary>
+		public AnimationState CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer)
+		{
+			AnimationState s = this[animation];
+			if (s == null)
+			{
+				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
+				return null;
+			}
+			if (queue == QueueMode.PlayNow || !isPlaying)
+			{
+				Play(animation, mode);
+			}
+			else
+			{
+				this.queue.Add(new KeyValuePair<AnimationState, WrapMode>(s, EffectiveWrap(s)));
+			}
+			return s;
+		}
+
+		public void Stop()
+		{
+			foreach (AnimationState s in states)
+			{
+				StopState(s);
+			}
+			queue.Clear();
+		}
+
+		public void Stop(string name)
+		{
+			AnimationState s = this[name];
+			if (s != null)
+			{
+				StopState(s);
+			}
+		}
+
+		public bool IsPlaying(string name)
+		{
+			AnimationState s = this[name];
+			return s != null && s.playing;
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return new List<AnimationState>(states).GetEnumerator();
+		}
+
+		internal override void EngineStart()
+		{
+			if (m_PlayAutomatically && clip != null)
+			{
+				Play();
+			}
+		}
+
+		internal override void EngineCopied(Component source)
+		{
+			states.Clear();
+			foreach (AnimationState s in ((Animation)source).states)
+			{
+				states.Add(new AnimationState(this, s.clip, s.name));
+			}
+		}
+
+		private WrapMode EffectiveWrap(AnimationState s)
+		{
+			return s.wrapMode != WrapMode.Default ? s.wrapMode : m_WrapMode;
+		}
+
+		internal void StartState(AnimationState s)
+		{
+			StartState(s, EffectiveWrap(s));
+		}
+
+		private void StartState(AnimationState s, WrapMode wrap)
+		{
+			if (!s.playing)
+			{
+				s.fresh = true;
+			}
+			s.playing = true;
+			s.playWrap = wrap;
+			s.playId++;
+		}
+
+		private static void StopState(AnimationState s)
+		{
+			s.playing = false;
+			s.time = 0f;
+			s.playId++;
+		}
+
+		/// <summary>Advances the playing clips, sends the events passed, ends or wraps clips, starts the queued one.</summary>
+		internal void Step(float dt)
+		{
+			foreach (AnimationState s in states.ToArray())
+			{
+				if (!s.playing)
+				{
+					continue;
+				}
+				bool fresh = s.fresh;
+				s.fresh = false;
+				int id = s.playId;
+				float prev = s.time;
+				float now = prev + dt * s.speed;
+				float length = s.length;
+				if (s.speed < 0f)
+				{
+					if (now <= 0f && (s.playWrap == WrapMode.Once || s.playWrap == WrapMode.Default))
+					{
+						StopState(s);
+					}
+					else
+					{
+						s.time = now;
+					}
+					continue;
+				}
+				switch (s.playWrap)
+				{
+					case WrapMode.Loop:
+					case WrapMode.PingPong:
+						if (length > 0f)
+						{
+							FireCycles(s, prev, now, fresh, s.playWrap == WrapMode.PingPong, id);
+						}
+						if (s.playId == id)
+						{
+							s.time = now;
+						}
+						break;
+					case WrapMode.ClampForever:
+						float held = Math.Min(now, length);
+						Fire(s, prev, held, fresh, id);
+						if (s.playId == id)
+						{
+							s.time = Math.Max(held, prev);
+						}
+						break;
+					default:
+						if (now >= length)
+						{
+							Fire(s, prev, length, fresh, id);
+							if (s.playId == id)
+							{
+								StopState(s);
+							}
+						}
+						else
+						{
+							Fire(s, prev, now, fresh, id);
+							if (s.playId == id)
+							{
+								s.time = now;
+							}
+						}
+						break;
+				}
+			}
+			if (queue.Count > 0 && !isPlaying)
+			{
+				KeyValuePair<AnimationState, WrapMode> next = queue[0];
+				queue.RemoveAt(0);
+				next.Key.time = 0f;
+				StartState(next.Key, next.Value);
+			}
+		}
+
+		/// <summary>Sends the events with lo &lt; time &lt;= hi (lo included for a fresh start) while the state is not restarted or stopped.</summary>
+		private bool Fire(AnimationState s, float lo, float hi, bool includeLo, int id)
+		{
+			foreach (AnimationEvent e in s.clip.EventList.ToArray())
+			{
+				if (s.playId != id || m_Destroyed)
+				{
+					return false;
+				}
+				if ((e.time > lo || (includeLo && e.time == lo)) && e.time <= hi)
+				{
+					Messages.SendEvent(gameObject, e);
+				}
+			}
+			return s.playId == id;
+		}
+
+		/// <summary>Events of a looping (or ping-pong) clip over unwrapped time (a, b]: again in every cycle.</summary>
+		private void FireCycles(AnimationState s, float a, float b, bool fresh, bool pingPong, int id)
+		{
+			float length = s.length;
+			int k0 = (int)Math.Floor(a / length);
+			int k1 = (int)Math.Floor(b / length);
+			for (int k = k0; k <= k1; k++)
+			{
+				float lo = k == k0 ? a - k * length : 0f;
+				float hi = k == k1 ? b - k * length : length;
+				bool includeLo = k == k0 ? fresh : true;
+				if (hi < lo || (hi == lo && !includeLo))
+				{
+					continue;
+				}
+				bool going;
+				if (pingPong && (k & 1) == 1)
+				{
+					going = Fire(s, length - hi, length - lo, includeLo, id);
+				}
+				else
+				{
+					going = Fire(s, lo, hi, includeLo, id);
+				}
+				if (!going)
+				{
+					return;
+				}
+			}
+		}
+	}
+
+	public struct Keyframe
+	{
+		public float time;
+		public float value;
+		public float inTangent;
+		public float outTangent;
+
+		public Keyframe(float time, float value)
+		{
+			this.time = time;
+			this.value = value;
+			inTangent = 0f;
+			outTangent = 0f;
+		}
+
+		public Keyframe(float time, float value, float inTangent, float outTangent)
+		{
+			this.time = time;
+			this.value = value;
+			this.inTangent = inTangent;
+			this.outTangent = outTangent;
+		}
+	}
+
+	/// <summary>A curve's keys (data only: nothing here evaluates it).</summary>
+	[Serializable]
+	public class AnimationCurve
+	{
+		public Keyframe[] keys;
+
+		public AnimationCurve(params Keyframe[] keys)
+		{
+			this.keys = keys ?? new Keyframe[0];
+		}
+	}
+}
