@@ -145,10 +145,17 @@ public static class Program
 		UICamera.HostRelease();
 	}
 
+	/// <summary>
+	/// Widgets scaled to nothing are hidden, as the screens hide them.
+	/// </summary>
 	static void PrintScreen()
 	{
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
 		{
+			if (label.transform.lossyScale.x == 0f)
+			{
+				continue;
+			}
 			Console.WriteLine("label  " + Path(label.transform) + ": " + label.text);
 		}
 		Camera uiCamera = null;
@@ -159,6 +166,10 @@ public static class Program
 		}
 		foreach (UISprite sprite in UnityEngine.Object.FindObjectsOfType<UISprite>())
 		{
+			if (sprite.transform.lossyScale.x == 0f)
+			{
+				continue;
+			}
 			string at = string.Empty;
 			if (uiCamera != null)
 			{

@@ -76,7 +76,7 @@ namespace Start
 			body.ballController = ball;
 			SphereCollider sphere = body.gameObject.AddComponent<SphereCollider>();
 			sphere.radius = 0.3f;
-			StartKit.Kinematic(body.gameObject);
+			StartKit.Kinematic(body.gameObject).mass = 2f;
 			ball.myCollider = sphere;
 			ball.ballForwardEvent = body;
 			player.ballController = ball;
@@ -199,8 +199,8 @@ namespace Start
 			keeper.goalController = goal;
 			keeper.speedChangeLane = 1f;
 			keeper.distanceJump = 1f;
-			keeper.speedJump = 4f;
-			keeper.alphaMove = 1.5f;
+			keeper.speedJump = 1.5f;
+			keeper.alphaMove = 1f;
 			keeper.rangePerfect = 1.5f;
 			keeper.anim = keeper.gameObject.AddComponent<Animation>();
 			foreach (string clip in new string[] { "Nhungtaicho_01", "Chupgoctrentrai_01", "Chupgiuatren_01", "Chupgoctrenphai_01", "Chupgocduoitrai_01", "Chupngangbung_01", "Chupgocduoiphai_01", "Chupsatdat_01", "Buoctrai_01", "Buoctrai_02", "Buocphai_01", "Buocphai_02", "Thang_01", "Thang_02", "Thua_01", "Thua_02" })
@@ -221,10 +221,10 @@ namespace Start
 			}
 
 			StartKit.Make<InsideGoalController>("Inside", goal.gameObject).goalController = goal;
-			StartKit.Box(goal.transform.Find("Inside").gameObject, new Vector3(0f, 1.22f, 1.2f), new Vector3(7.2f, 2.4f, 1.6f), true, "Default");
-			GoalPart(goal, "NetCenter", "Center", new Vector3(0f, 1.22f, 2.2f), new Vector3(7.6f, 2.6f, 0.2f));
-			GoalPart(goal, "NetLeft", "Left", new Vector3(-3.76f, 1.22f, 1.2f), new Vector3(0.2f, 2.6f, 2.2f));
-			GoalPart(goal, "NetRight", "Right", new Vector3(3.76f, 1.22f, 1.2f), new Vector3(0.2f, 2.6f, 2.2f));
+			StartKit.Box(goal.transform.Find("Inside").gameObject, new Vector3(0f, 1.22f, 1.8f), new Vector3(7.2f, 2.4f, 1.2f), true, "Default");
+			GoalPart(goal, "NetCenter", "Center", new Vector3(0f, 1.22f, 2.6f), new Vector3(7.6f, 2.6f, 0.2f));
+			GoalPart(goal, "NetLeft", "Left", new Vector3(-3.76f, 1.22f, 1.3f), new Vector3(0.2f, 2.6f, 2.6f));
+			GoalPart(goal, "NetRight", "Right", new Vector3(3.76f, 1.22f, 1.3f), new Vector3(0.2f, 2.6f, 2.6f));
 			GoalPart(goal, "PostLeft", "FrameSide", new Vector3(-3.71f, 1.22f, 0f), new Vector3(0.12f, 2.44f, 0.12f));
 			GoalPart(goal, "PostRight", "FrameSide", new Vector3(3.71f, 1.22f, 0f), new Vector3(0.12f, 2.44f, 0.12f));
 			GoalPart(goal, "Bar", "FrameBar", new Vector3(0f, 2.5f, 0f), new Vector3(7.5f, 0.12f, 0.12f));
@@ -311,6 +311,7 @@ namespace Start
 		static MainUIController BuildHud(GameObject root)
 		{
 			MainUIController hud = StartKit.Make<MainUIController>("HUD", root);
+			hud.timePlayGame = 60f;
 			hud.trailRenderer = StartKit.Make<TrailRenderer>("Trail", hud.gameObject);
 			hud.lblTypeScore = StartKit.Label("TypeScore", hud.gameObject, string.Empty);
 			StartKit.Tween<TweenAlpha>(hud.lblTypeScore.gameObject, 0);
@@ -460,6 +461,7 @@ namespace Start
 			time.lblSec = StartKit.Label("Sec", time.gameObject, string.Empty);
 			scoreTable.timePlayController = time;
 			scoreTable.obTimeOut = StartKit.Sprite("TimeAlert", table, "TimeAlert").gameObject;
+			scoreTable.obTimeOut.SetActive(false);
 			Buttons(table, "Pause");
 
 			BoostIngameViewController boosts = StartKit.Make<BoostIngameViewController>("Boosts", table);

@@ -43,6 +43,22 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
+	/// One of the host's example scripts (examples/Play/scripts), a command a line.
+	/// </summary>
+	protected static string[] Script(string name)
+	{
+		return File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "scripts", name + ".txt"));
+	}
+
+	/// <summary>
+	/// Saved progress with the tutorial done, as after a first match.
+	/// </summary>
+	protected static void TutorialDone()
+	{
+		PlayerPrefs.SetInt("isTutorialDone", 1);
+	}
+
+	/// <summary>
 	/// The active widget whose path ends with the one given, or null.
 	/// </summary>
 	protected static T Widget<T>(string path) where T : UIWidget
