@@ -82,14 +82,17 @@ public class NoticeViewController : SingletonMono<NoticeViewController>
 		Hide();
 	}
 	
+	/// <summary>
+	/// Hides before the action, so a popup the action opens (such as the thanks after rating) stays.
+	/// </summary>
 	void ApplyClick ()
 	{
 		UnityEngine.Debug.Log("ApplyClick");
+		Hide();
 		if(YesAction != null)
 		{
 			YesAction();
 		}
-		Hide();
 	}
 	
 	void OkClick ()

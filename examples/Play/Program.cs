@@ -104,7 +104,8 @@ public static class Program
 	}
 
 	/// <summary>
-	/// A tap on the active button whose path ends with the name given.
+	/// A tap on the active button whose path ends with the name given; of several, the newest, which
+	/// the screen shows on top.
 	/// </summary>
 	static void Click(string name)
 	{
@@ -117,12 +118,12 @@ public static class Program
 				found.Add(button.gameObject);
 			}
 		}
-		if (found.Count != 1)
+		if (found.Count == 0)
 		{
-			Console.WriteLine(found.Count == 0 ? "no active button " + name : "more than one button " + name);
+			Console.WriteLine("no active button " + name);
 			return;
 		}
-		UICamera.HostClick(found[0]);
+		UICamera.HostClick(found[found.Count - 1]);
 	}
 
 	/// <summary>

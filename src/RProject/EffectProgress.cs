@@ -9,6 +9,8 @@ namespace RProject
 	{
 		/// <summary>Seconds an effect stays before it is destroyed.</summary>
 		public float lifeTime = 1.5f;
+		/// <summary>The HUD's boost icons and the particles that fly to them.</summary>
+		public EffectControlItem effectControlItem;
 
 		/// <summary>
 		/// Instantiates the event's prefab (ConfigEff: type = the event's name, path = the prefab's
@@ -17,6 +19,7 @@ namespace RProject
 		/// </summary>
 		public void EffectProgessEvent(AllStatus allStatus)
 		{
+			ShowBoost(allStatus);
 			ConfigEff configEff = ConfigManager.instance.configEff;
 			if (configEff == null)
 				return;
@@ -28,6 +31,38 @@ namespace RProject
 				return;
 			GameObject effect = (GameObject)Instantiate(prefab, GetEventPosition(allStatus), Quaternion.identity);
 			StartCoroutine(DestroyLater(effect));
+		}
+
+		/// <summary>
+		/// A boost used when a mission starts shows its icon and flies the particles of the boosts in use
+		/// to it; a boost used up hides its icon and the particles.
+		/// </summary>
+		private void ShowBoost(AllStatus allStatus)
+		{
+			switch (allStatus)
+			{
+			case AllStatus.PlayerUsedExtraScore:
+			case AllStatus.PlayerUsedFireBall:
+			case AllStatus.PlayerUsedShield:
+				BoostIcon(allStatus).SetActive(true);
+				effectControlItem.ShowEF();
+				break;
+			case AllStatus.PlayerUnUseExtraScore:
+			case AllStatus.PlayerUnUseFireBall:
+			case AllStatus.PlayerUnUseShield:
+				BoostIcon(allStatus).SetActive(false);
+				effectControlItem.hidePar();
+				break;
+			}
+		}
+
+		private GameObject BoostIcon(AllStatus allStatus)
+		{
+			if (allStatus == AllStatus.PlayerUsedExtraScore || allStatus == AllStatus.PlayerUnUseExtraScore)
+				return effectControlItem.ExtraScore;
+			if (allStatus == AllStatus.PlayerUsedFireBall || allStatus == AllStatus.PlayerUnUseFireBall)
+				return effectControlItem.FireBall;
+			return effectControlItem.Shield;
 		}
 
 		private Vector3 GetEventPosition(AllStatus allStatus)

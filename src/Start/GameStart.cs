@@ -37,6 +37,7 @@ namespace Start
 			StartKit.Make<PaymentController>("PaymentController", null);
 
 			GuiManager guiManager = BuildGui();
+			gameManager.effectProgress.effectControlItem = guiManager.mainUIController.GetComponentInChildren<EffectControlItem>();
 			gameManager.mainCharacterController = BuildRunner();
 			gameManager.teamBController = BuildTeamB();
 			gameManager.obstructionController = BuildObstructions();
