@@ -17,6 +17,7 @@ public class PlayerMain : PlayerBase {
 
 	public void Init() {
 		currentLane = 1;
+		targetLane = currentLane;
 		// calculate speed of move left or right 
 		// - speed = distance / time
 		moveSpeed = stadium.laneSpace /moveLeftRightTime;

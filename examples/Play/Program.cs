@@ -183,6 +183,15 @@ public static class Program
 		{
 			Console.WriteLine("status " + GameManager.instance.currentStatus);
 		}
+		PlayerMain runner = UnityEngine.Object.FindObjectOfType<PlayerMain>();
+		if (runner != null)
+		{
+			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "runner lane {0} at x {1:0.##}", runner.currentLane, runner.transform.position.x));
+		}
+		foreach (EnemyBasic enemy in UnityEngine.Object.FindObjectsOfType<EnemyBasic>())
+		{
+			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "enemy at x {0:0.##} z {1:0.#}", enemy.transform.position.x, enemy.transform.position.z));
+		}
 	}
 
 	public static string Path(Transform transform)

@@ -16,6 +16,7 @@ namespace Start
 		static void Build()
 		{
 			StadiumManager stadium = StartKit.Make<StadiumManager>("Stadium", null);
+			stadium.laneSpace = 3.592294f;
 			StartKit.Make("EVR_Stadium_Floor", stadium.gameObject);
 			StartKit.Make("EVR_Stadium_Baner", stadium.gameObject);
 
