@@ -3,8 +3,6 @@ namespace Holoville.HOTween
 {
 	public enum EaseType
 	{
-		Linear,
-		EaseInQuad,
 		EaseOutQuad,
 		EaseInOutQuad
 	}

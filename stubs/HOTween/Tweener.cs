@@ -2,7 +2,6 @@
 using System;
 using System.Reflection;
 using UnityEngine;
-using Holoville.HOTween.Core;
 
 namespace Holoville.HOTween
 {
@@ -25,7 +24,6 @@ namespace Holoville.HOTween
 
 		public float duration { get; private set; }
 		public float elapsed { get; private set; }
-		public bool isComplete { get; private set; }
 
 		internal Tweener(object target, float duration, TweenParms p)
 		{
@@ -75,7 +73,6 @@ namespace Holoville.HOTween
 			}
 			if (elapsed >= duration)
 			{
-				isComplete = true;
 				killed = true;
 				if (parms.onComplete != null)
 				{
@@ -88,14 +85,10 @@ namespace Holoville.HOTween
 		{
 			switch (easeType)
 			{
-				case EaseType.EaseInQuad:
-					return t * t;
-				case EaseType.EaseOutQuad:
-					return t * (2f - t);
 				case EaseType.EaseInOutQuad:
 					return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
 				default:
-					return t;
+					return t * (2f - t);
 			}
 		}
 

@@ -10,12 +10,6 @@ public abstract class UITweener : MonoBehaviour
 	private bool forward = true;
 	private bool playing;
 
-	public float tweenFactor
-	{
-		get { return factor; }
-		set { factor = Mathf.Clamp01(value); }
-	}
-
 	public void Play()
 	{
 		Play(true);

@@ -3,12 +3,10 @@ public class PurchasableItem
 {
 	public string Id { get; private set; }
 	public string name { get; private set; }
-	public string description { get; private set; }
 
-	public PurchasableItem(string id, string name, string description)
+	public PurchasableItem(string id, string name)
 	{
 		Id = id;
 		this.name = name;
-		this.description = description;
 	}
 }

@@ -33,7 +33,7 @@ public static class Unibiller
 		{
 			foreach (JsonElement item in doc.RootElement.GetProperty("purchasableItems").EnumerateArray())
 			{
-				items.Add(new PurchasableItem(item.GetProperty("id").GetString(), item.GetProperty("name").GetString(), item.GetProperty("description").GetString()));
+				items.Add(new PurchasableItem(item.GetProperty("id").GetString(), item.GetProperty("name").GetString()));
 			}
 		}
 		AllPurchasableItems = items.ToArray();

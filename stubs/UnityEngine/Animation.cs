@@ -20,12 +20,6 @@ namespace UnityEngine
 		PlayNow = 2,
 	}
 
-	public enum PlayMode
-	{
-		StopSameLayer = 0,
-		StopAll = 4,
-	}
-
 	/// <summary>A call made when a clip's time passes time: functionName with an optional argument.</summary>
 	public sealed class AnimationEvent
 	{
@@ -44,11 +38,6 @@ namespace UnityEngine
 		public float length { get; set; }
 		public WrapMode wrapMode { get; set; }
 
-		public AnimationEvent[] events
-		{
-			get { return m_Events.ToArray(); }
-		}
-
 		public void AddEvent(AnimationEvent evt)
 		{
 			// Kept in time order (stable for equal times).
@@ -66,16 +55,14 @@ namespace UnityEngine
 	/// <summary>The playback state of one clip of an Animation.</summary>
 	public sealed class AnimationState
 	{
-		internal Animation owner;
 		internal bool playing;
 		internal bool fresh;
 		internal int playId;
 		internal WrapMode playWrap;
 		private float m_Time;
 
-		internal AnimationState(Animation owner, AnimationClip clip, string name)
+		internal AnimationState(AnimationClip clip, string name)
 		{
-			this.owner = owner;
 			this.clip = clip;
 			this.name = name;
 			wrapMode = clip.wrapMode;
@@ -94,59 +81,24 @@ namespace UnityEngine
 			set { m_Time = value; }
 		}
 
-		public float normalizedTime
-		{
-			get { return length > 0f ? m_Time / length : 0f; }
-			set { m_Time = value * length; }
-		}
-
-		/// <summary>Whether the state plays.</summary>
-		public bool enabled
-		{
-			get { return playing; }
-			set
-			{
-				if (value && !playing)
-				{
-					owner.StartState(this);
-				}
-				else if (!value && playing)
-				{
-					playing = false;
-					playId++;
-				}
-			}
-		}
 	}
 
 	public class Animation : Behaviour, IEnumerable
 	{
 		[SerializeField]
-		private AnimationClip m_Clip;
-		[SerializeField]
-		private bool m_PlayAutomatically = true;
-		[SerializeField]
 		private WrapMode m_WrapMode = WrapMode.Default;
 		private List<AnimationState> states = new List<AnimationState>();
 		private List<KeyValuePair<AnimationState, WrapMode>> queue = new List<KeyValuePair<AnimationState, WrapMode>>();
 
-		/// <summary>The default clip; when unset, the first clip added.</summary>
+		/// <summary>The default clip: the first clip added.</summary>
 		public AnimationClip clip
 		{
-			get { return m_Clip != null ? m_Clip : (states.Count > 0 ? states[0].clip : null); }
-			set { m_Clip = value; }
-		}
-
-		public bool playAutomatically
-		{
-			get { return m_PlayAutomatically; }
-			set { m_PlayAutomatically = value; }
+			get { return states.Count > 0 ? states[0].clip : null; }
 		}
 
 		/// <summary>The wrap mode of the clips played from now on whose own mode is Default.</summary>
 		public WrapMode wrapMode
 		{
-			get { return m_WrapMode; }
 			set { m_WrapMode = value; }
 		}
 
@@ -187,13 +139,7 @@ namespace UnityEngine
 			{
 				states.Remove(old);
 			}
-			states.Add(new AnimationState(this, clip, newName));
-		}
-
-		public AnimationClip GetClip(string name)
-		{
-			AnimationState s = this[name];
-			return s != null ? s.clip : null;
+			states.Add(new AnimationState(clip, newName));
 		}
 
 		public bool Play()
@@ -215,7 +161,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Plays the clip, stopping the others; a clip already playing goes on from where it is.</summary>
-		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
+		public bool Play(string animation)
 		{
 			AnimationState s = this[animation];
 			if (s == null)
@@ -234,14 +180,8 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>No blending here: the clip takes over at once.</summary>
-		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer)
-		{
-			Play(animation, mode);
-		}
-
 		/// <summary>PlayNow starts the clip at once; CompleteOthers starts it once the playing clips end (at once when none plays).</summary>
-		public AnimationState CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer)
+		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue)
 		{
 			AnimationState s = this[animation];
 			if (s == null)
@@ -251,7 +191,7 @@ namespace UnityEngine
 			}
 			if (queue == QueueMode.PlayNow || !isPlaying)
 			{
-				Play(animation, mode);
+				Play(animation);
 			}
 			else
 			{
@@ -269,15 +209,6 @@ namespace UnityEngine
 			queue.Clear();
 		}
 
-		public void Stop(string name)
-		{
-			AnimationState s = this[name];
-			if (s != null)
-			{
-				StopState(s);
-			}
-		}
-
 		public bool IsPlaying(string name)
 		{
 			AnimationState s = this[name];
@@ -291,7 +222,7 @@ namespace UnityEngine
 
 		internal override void EngineStart()
 		{
-			if (m_PlayAutomatically && clip != null)
+			if (clip != null)
 			{
 				Play();
 			}
@@ -302,7 +233,7 @@ namespace UnityEngine
 			states.Clear();
 			foreach (AnimationState s in ((Animation)source).states)
 			{
-				states.Add(new AnimationState(this, s.clip, s.name));
+				states.Add(new AnimationState(s.clip, s.name));
 			}
 		}
 
@@ -364,22 +295,13 @@ namespace UnityEngine
 				switch (s.playWrap)
 				{
 					case WrapMode.Loop:
-					case WrapMode.PingPong:
 						if (length > 0f)
 						{
-							FireCycles(s, prev, now, fresh, s.playWrap == WrapMode.PingPong, id);
+							FireCycles(s, prev, now, fresh, id);
 						}
 						if (s.playId == id)
 						{
 							s.time = now;
-						}
-						break;
-					case WrapMode.ClampForever:
-						float held = Math.Min(now, length);
-						Fire(s, prev, held, fresh, id);
-						if (s.playId == id)
-						{
-							s.time = Math.Max(held, prev);
 						}
 						break;
 					default:
@@ -428,8 +350,8 @@ namespace UnityEngine
 			return s.playId == id;
 		}
 
-		/// <summary>Events of a looping (or ping-pong) clip over unwrapped time (a, b]: again in every cycle.</summary>
-		private void FireCycles(AnimationState s, float a, float b, bool fresh, bool pingPong, int id)
+		/// <summary>Events of a looping clip over unwrapped time (a, b]: again in every cycle.</summary>
+		private void FireCycles(AnimationState s, float a, float b, bool fresh, int id)
 		{
 			float length = s.length;
 			int k0 = (int)Math.Floor(a / length);
@@ -443,16 +365,7 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				bool going;
-				if (pingPong && (k & 1) == 1)
-				{
-					going = Fire(s, length - hi, length - lo, includeLo, id);
-				}
-				else
-				{
-					going = Fire(s, lo, hi, includeLo, id);
-				}
-				if (!going)
+				if (!Fire(s, lo, hi, includeLo, id))
 				{
 					return;
 				}
@@ -466,14 +379,6 @@ namespace UnityEngine
 		public float value;
 		public float inTangent;
 		public float outTangent;
-
-		public Keyframe(float time, float value)
-		{
-			this.time = time;
-			this.value = value;
-			inTangent = 0f;
-			outTangent = 0f;
-		}
 
 		public Keyframe(float time, float value, float inTangent, float outTangent)
 		{

@@ -40,33 +40,28 @@ namespace UnityEngine
 		/// <summary>The vertical view angle in degrees.</summary>
 		public float fieldOfView
 		{
-			get { return m_FieldOfView; }
 			set { m_FieldOfView = value; }
 		}
 
 		public bool orthographic
 		{
-			get { return m_Orthographic; }
 			set { m_Orthographic = value; }
 		}
 
 		/// <summary>Half the view height in world units, when orthographic.</summary>
 		public float orthographicSize
 		{
-			get { return m_OrthographicSize; }
 			set { m_OrthographicSize = value; }
 		}
 
 		public float nearClipPlane
 		{
 			get { return m_NearClipPlane; }
-			set { m_NearClipPlane = value; }
 		}
 
 		public float farClipPlane
 		{
 			get { return m_FarClipPlane; }
-			set { m_FarClipPlane = value; }
 		}
 
 		public float aspect

@@ -150,7 +150,6 @@ namespace UnityEngine
 
 		internal static void AddObject(GameObject go)
 		{
-			go.m_Order = ++order;
 			objects.Add(go);
 		}
 
@@ -488,18 +487,10 @@ namespace UnityEngine
 		{
 			return Engine.keysDown.Contains(key);
 		}
-
-		public static bool GetKey(KeyCode key)
-		{
-			return Engine.keysDown.Contains(key);
-		}
 	}
 
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Tab = 9,
 		Return = 13,
 		Escape = 27,
 		Space = 32,
@@ -508,23 +499,10 @@ namespace UnityEngine
 		A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106,
 		K = 107, L = 108, M = 109, N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116,
 		U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
-		Delete = 127,
 		UpArrow = 273,
 		DownArrow = 274,
 		RightArrow = 275,
 		LeftArrow = 276,
-		F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287,
-		F7 = 288, F8 = 289, F9 = 290, F10 = 291, F11 = 292, F12 = 293,
-		RightShift = 303,
-		LeftShift = 304,
-		RightControl = 305,
-		LeftControl = 306,
-		RightAlt = 307,
-		LeftAlt = 308,
-		Menu = 319,
-		Mouse0 = 323,
-		Mouse1 = 324,
-		Mouse2 = 325,
 	}
 
 	public static class Screen
@@ -543,7 +521,6 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
 		ReachableViaLocalAreaNetwork = 2,
 	}
 
@@ -569,21 +546,12 @@ namespace UnityEngine
 	{
 		private string m_Text;
 
-		public TextAsset() : this(string.Empty)
-		{
-		}
-
 		public TextAsset(string text)
 		{
 			m_Text = text;
 		}
 
 		public string text { get { return m_Text; } }
-
-		public override string ToString()
-		{
-			return m_Text;
-		}
 	}
 
 	public static class Resources
@@ -639,18 +607,13 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path) as T;
-		}
-
 		internal static void Clear()
 		{
 			registered.Clear();
 		}
 	}
 
-	/// <summary>Saved settings, kept in a text file (one "key TAB i|f|s TAB value" line each), written on every change.</summary>
+	/// <summary>Saved settings, kept in a text file (one "key TAB i|s TAB value" line each), written on every change.</summary>
 	public static class PlayerPrefs
 	{
 		public static string path = "PlayerPrefs.txt";
@@ -680,7 +643,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt(string key, int defaultValue = 0)
+		public static int GetInt(string key)
 		{
 			KeyValuePair<char, string> v;
 			int result;
@@ -688,38 +651,22 @@ namespace UnityEngine
 			{
 				return result;
 			}
-			return defaultValue;
+			return 0;
 		}
 
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			KeyValuePair<char, string> v;
-			float result;
-			if (Values.TryGetValue(key, out v) && v.Key == 'f' && float.TryParse(v.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
-			{
-				return result;
-			}
-			return defaultValue;
-		}
-
-		public static string GetString(string key, string defaultValue = "")
+		public static string GetString(string key)
 		{
 			KeyValuePair<char, string> v;
 			if (Values.TryGetValue(key, out v) && v.Key == 's')
 			{
 				return v.Value;
 			}
-			return defaultValue;
+			return "";
 		}
 
 		public static void SetInt(string key, int value)
 		{
 			Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
 		}
 
 		public static void SetString(string key, string value)
@@ -805,50 +752,24 @@ namespace UnityEngine
 			Console.Out.WriteLine(Text(message));
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Log(message);
-		}
-
 		public static void LogWarning(object message)
 		{
-			Console.Out.WriteLine("Warning: " + Text(message));
+			Console.Out.WriteLine(Text(message));
 		}
 
-		public static void LogWarning(object message, Object context)
-		{
-			LogWarning(message);
-		}
-
+		/// <summary>Printed as it is, like Log: the level is not part of the message.</summary>
 		public static void LogError(object message)
 		{
-			Console.Out.WriteLine("Error: " + Text(message));
-		}
-
-		public static void LogError(object message, Object context)
-		{
-			LogError(message);
+			Console.Out.WriteLine(Text(message));
 		}
 
 		public static void LogException(Exception exception)
 		{
-			Console.Out.WriteLine("Error: " + exception);
+			Console.Out.WriteLine(exception);
 		}
 
 		/// <summary>Editor line drawing: nothing is drawn here.</summary>
 		public static void DrawRay(Vector3 start, Vector3 dir)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f)
 		{
 		}
 	}

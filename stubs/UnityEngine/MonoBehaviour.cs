@@ -44,25 +44,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null && routine.owner == this)
-			{
-				routine.Stop();
-			}
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine co in m_Coroutines.ToArray())
-			{
-				if (co.root == routine)
-				{
-					co.Stop();
-				}
-			}
-		}
-
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine co in m_Coroutines.ToArray())
@@ -91,7 +72,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator root;
 		private Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		private double resumeTime = -1;
 		private Coroutine waitFor;
@@ -101,7 +81,6 @@ namespace UnityEngine
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			root = routine;
 			stack.Push(routine);
 		}
 
@@ -257,9 +236,8 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Send(GameObject go, string name, object value, SendMessageOptions options)
+		internal static void Send(GameObject go, string name, object value)
 		{
-			bool received = false;
 			foreach (Component c in go.m_Components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
@@ -294,13 +272,8 @@ namespace UnityEngine
 				}
 				if (chosen != null)
 				{
-					received = true;
 					Invoke(mb, chosen, args);
 				}
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("SendMessage " + name + " has no receiver!");
 			}
 		}
 

@@ -17,7 +17,6 @@ namespace UnityEngine
 
 	public enum SendMessageOptions
 	{
-		RequireReceiver = 0,
 		DontRequireReceiver = 1,
 	}
 
@@ -51,11 +50,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return (object)o != null && !o.m_Destroyed;
-		}
-
 		/// <summary>The same object, or null for a destroyed one.</summary>
 		public override bool Equals(object other)
 		{
@@ -67,41 +61,16 @@ namespace UnityEngine
 			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		}
 
-		public override string ToString()
-		{
-			return name + " (" + GetType().FullName + ")";
-		}
-
 		// ---- copies ----
 
 		public static Object Instantiate(Object original)
 		{
-			return Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Clone(original, null, true, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity);
+			return Cloner.Clone(original, false, Vector3.zero, Quaternion.identity);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			return (T)Cloner.Clone(original, null, true, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity);
+			return (T)Cloner.Clone(original, true, position, rotation);
 		}
 
 		// ---- destruction ----
@@ -180,7 +149,6 @@ namespace UnityEngine
 		internal bool m_Template;
 		/// <summary>Whether the engine has brought this object's components to life (awake and enabled).</summary>
 		internal bool m_LifeActive;
-		internal int m_Order;
 
 		public GameObject() : this("New Game Object")
 		{
@@ -233,11 +201,10 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The old name: whether the object is active in the hierarchy (get), SetActive (set).</summary>
+		/// <summary>The old name: whether the object is active in the hierarchy.</summary>
 		public bool active
 		{
 			get { return activeInHierarchy; }
-			set { SetActive(value); }
 		}
 
 		public void SetActive(bool value)
@@ -293,18 +260,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in m_Components)
-			{
-				if (!c.m_Destroyed && type.IsInstanceOfType(c))
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
 		public T GetComponent<T>()
 		{
 			foreach (Component c in m_Components)
@@ -330,11 +285,11 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive = false)
+		public T GetComponentInChildren<T>()
 		{
 			foreach (GameObject go in Engine.Subtree(this))
 			{
-				if (!includeInactive && !go.activeInHierarchy)
+				if (!go.activeInHierarchy)
 				{
 					continue;
 				}
@@ -347,12 +302,12 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		public T[] GetComponentsInChildren<T>()
 		{
 			List<T> found = new List<T>();
 			foreach (GameObject go in Engine.Subtree(this))
 			{
-				if (!includeInactive && !go.activeInHierarchy)
+				if (!go.activeInHierarchy)
 				{
 					continue;
 				}
@@ -363,21 +318,13 @@ namespace UnityEngine
 
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		// ---- messages ----
 
-		/// <summary>Calls the method of that name (public or private) on every script of this object.</summary>
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		/// <summary>Calls the method of that name (public or private) on every script of this object; none need answer.</summary>
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			Messages.Send(this, methodName, value, options);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			Messages.Send(this, methodName, null, options);
+			Messages.Send(this, methodName, value);
 		}
 
 		// ---- lookups ----
@@ -437,37 +384,20 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return m_GameObject.tag; }
-			set { m_GameObject.tag = value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return m_GameObject.CompareTag(tag);
-		}
-
-		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
+		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
 
 		/// <summary>The old shortcut for the object's active state.</summary>
 		public bool active
 		{
 			get { return m_GameObject.active; }
-			set { m_GameObject.active = value; }
 		}
 
 		public Camera camera { get { return m_GameObject.camera; } }
 		public Rigidbody rigidbody { get { return m_GameObject.rigidbody; } }
-		public Collider collider { get { return m_GameObject.collider; } }
-		public Renderer renderer { get { return m_GameObject.renderer; } }
-		public Animation animation { get { return m_GameObject.animation; } }
-
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			m_GameObject.SendMessage(methodName, value, options);
-		}
 
 		// Engine hooks; scripts answer them with their messages.
 		internal virtual void EngineAwake() { }
@@ -504,7 +434,7 @@ namespace UnityEngine
 	{
 		private static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-		public static Object Clone(Object original, Transform parent, bool setPose, Vector3 position, Quaternion rotation)
+		public static Object Clone(Object original, bool setPose, Vector3 position, Quaternion rotation)
 		{
 			if (original == null)
 			{
@@ -536,10 +466,6 @@ namespace UnityEngine
 				pair.Value.EngineCopied(pair.Key);
 			}
 			dstRoot.m_Name = srcRoot.m_Name + "(Clone)";
-			if (parent != null)
-			{
-				dstRoot.m_Transform.AttachTo(parent);
-			}
 			if (setPose)
 			{
 				dstRoot.m_Transform.position = position;

@@ -7,31 +7,22 @@ namespace UnityEngine
 	public enum ForceMode
 	{
 		Force = 0,
-		Impulse = 1,
 		VelocityChange = 2,
-		Acceleration = 5,
 	}
 
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public Vector3 normal;
 		public float distance;
 		public Collider collider;
-
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	/// <summary>What a script's OnCollisionEnter gets: the other side of the contact.</summary>
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public class Collider : Component
@@ -43,7 +34,6 @@ namespace UnityEngine
 
 		public bool enabled
 		{
-			get { return m_Enabled; }
 			set { m_Enabled = value; }
 		}
 
@@ -80,13 +70,11 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			float distance;
-			Vector3 normal;
-			if (!bounds.IntersectRay(ray, out distance, out normal) || distance > maxDistance)
+			if (!bounds.IntersectRay(ray, out distance) || distance > maxDistance)
 			{
 				return false;
 			}
 			hitInfo.point = ray.GetPoint(distance);
-			hitInfo.normal = normal;
 			hitInfo.distance = distance;
 			hitInfo.collider = this;
 			return true;
@@ -125,13 +113,11 @@ namespace UnityEngine
 
 		public Vector3 center
 		{
-			get { return m_Center; }
 			set { m_Center = value; }
 		}
 
 		public Vector3 size
 		{
-			get { return m_Size; }
 			set { m_Size = value; }
 		}
 
@@ -148,15 +134,8 @@ namespace UnityEngine
 		[SerializeField]
 		private float m_Radius = 0.5f;
 
-		public Vector3 center
-		{
-			get { return m_Center; }
-			set { m_Center = value; }
-		}
-
 		public float radius
 		{
-			get { return m_Radius; }
 			set { m_Radius = value; }
 		}
 
@@ -181,8 +160,6 @@ namespace UnityEngine
 		private bool m_IsKinematic;
 		private Vector3 m_Velocity;
 		private Vector3 m_AngularVelocity;
-		/// <summary>The velocity before this step's bounces, for the contacts' relative velocity.</summary>
-		internal Vector3 m_StepVelocity;
 
 		public float mass
 		{
@@ -221,19 +198,11 @@ namespace UnityEngine
 		public Vector3 angularVelocity
 		{
 			get { return m_AngularVelocity; }
-			set { m_AngularVelocity = value; }
 		}
 
 		public Vector3 position
 		{
 			get { return transform.position; }
-			set { transform.position = value; }
-		}
-
-		public Quaternion rotation
-		{
-			get { return transform.rotation; }
-			set { transform.rotation = value; }
 		}
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
@@ -244,7 +213,7 @@ namespace UnityEngine
 			}
 		}
 
-		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
+		public void AddTorque(Vector3 torque, ForceMode mode)
 		{
 			if (!m_IsKinematic)
 			{
@@ -258,10 +227,6 @@ namespace UnityEngine
 			{
 				case ForceMode.Force:
 					return f * (Time.fixedDeltaTime / m_Mass);
-				case ForceMode.Acceleration:
-					return f * Time.fixedDeltaTime;
-				case ForceMode.Impulse:
-					return f / m_Mass;
 				default:
 					return f;
 			}
@@ -310,18 +275,12 @@ namespace UnityEngine
 		{
 			return Array.IndexOf(names, layerName);
 		}
-
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < 32 && names[layer] != null ? names[layer] : string.Empty;
-		}
 	}
 
 	public static class Physics
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = -1;
 
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
@@ -336,14 +295,14 @@ namespace UnityEngine
 
 		private static HashSet<long> touching = new HashSet<long>();
 
-		/// <summary>Nearest hit along the ray over all enabled colliders (triggers too) of the layers in layerMask.</summary>
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		/// <summary>Nearest hit along the ray over all enabled colliders (triggers too) of the default raycast layers.</summary>
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
 			bool found = false;
 			foreach (Collider c in LiveColliders())
 			{
-				if (((1 << c.gameObject.layer) & layerMask) == 0)
+				if (((1 << c.gameObject.layer) & DefaultRaycastLayers) == 0)
 				{
 					continue;
 				}
@@ -355,11 +314,6 @@ namespace UnityEngine
 				}
 			}
 			return found;
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
 		}
 
 		internal static void Reset()
@@ -394,7 +348,6 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				rb.m_StepVelocity = rb.isKinematic ? Vector3.zero : rb.velocity;
 				if (rb.isKinematic)
 				{
 					continue;
@@ -403,7 +356,6 @@ namespace UnityEngine
 				{
 					rb.velocity += gravity * dt;
 				}
-				rb.m_StepVelocity = rb.velocity;
 				Transform t = rb.transform;
 				Vector3 w = rb.angularVelocity;
 				if (w.sqrMagnitude > 1e-12f)
@@ -590,17 +542,10 @@ namespace UnityEngine
 				}
 				else
 				{
-					Vector3 va = Velocity(a), vb = Velocity(b);
-					Send(a, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = va - vb });
-					Send(b, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = vb - va });
+					Send(a, "OnCollisionEnter", new Collision { collider = b });
+					Send(b, "OnCollisionEnter", new Collision { collider = a });
 				}
 			}
-		}
-
-		private static Vector3 Velocity(Collider c)
-		{
-			Rigidbody rb = c.attachedRigidbody;
-			return rb != null ? rb.m_StepVelocity : Vector3.zero;
 		}
 
 		/// <summary>Sends to the collider's object, and to its rigidbody's object when that is another one.</summary>

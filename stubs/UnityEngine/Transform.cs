@@ -1,16 +1,9 @@
 // Stand-in for the game engine's Transform (UnityEngine): the hierarchy and the local and world pose of an object.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World = 0,
-		Self = 1,
-	}
-
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		private Vector3 m_LocalPosition = Vector3.zero;
 		private Quaternion m_LocalRotation = Quaternion.identity;
@@ -42,12 +35,6 @@ namespace UnityEngine
 			set { m_LocalScale = value; }
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get { return m_LocalRotation.eulerAngles; }
-			set { m_LocalRotation = Quaternion.Euler(value); }
-		}
-
 		// ---- world pose ----
 
 		public Vector3 position
@@ -62,12 +49,6 @@ namespace UnityEngine
 			set { m_LocalRotation = m_Parent != null ? Quaternion.Inverse(m_Parent.rotation) * value : value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		/// <summary>The world scale, ignoring rotations between the levels (as the engine's approximation).</summary>
 		public Vector3 lossyScale
 		{
@@ -75,8 +56,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -96,11 +75,6 @@ namespace UnityEngine
 			return rotation * d;
 		}
 
-		public Vector3 InverseTransformDirection(Vector3 d)
-		{
-			return Quaternion.Inverse(rotation) * d;
-		}
-
 		private static float Div(float a, float b)
 		{
 			return b != 0f ? a / b : 0f;
@@ -108,39 +82,25 @@ namespace UnityEngine
 
 		// ---- moving ----
 
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+		public void Translate(Vector3 translation)
 		{
-			if (relativeTo == Space.World)
-			{
-				position += translation;
-			}
-			else
-			{
-				position += TransformDirection(translation);
-			}
+			position += TransformDirection(translation);
 		}
 
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self)
+		public void Translate(float x, float y, float z)
 		{
-			Translate(new Vector3(x, y, z), relativeTo);
+			Translate(new Vector3(x, y, z));
 		}
 
-		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
+		public void Rotate(Vector3 eulerAngles)
 		{
 			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self)
-			{
-				m_LocalRotation = m_LocalRotation * q;
-			}
-			else
-			{
-				rotation = q * rotation;
-			}
+			m_LocalRotation = m_LocalRotation * q;
 		}
 
-		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self)
+		public void Rotate(float x, float y, float z)
 		{
-			Rotate(new Vector3(x, y, z), relativeTo);
+			Rotate(new Vector3(x, y, z));
 		}
 
 		public void LookAt(Vector3 worldPosition)
@@ -157,11 +117,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position, Vector3.up);
-		}
-
 		// ---- hierarchy ----
 
 		/// <summary>The parent; setting it keeps the world pose.</summary>
@@ -169,11 +124,6 @@ namespace UnityEngine
 		{
 			get { return m_Parent; }
 			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
 		}
 
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -228,26 +178,6 @@ namespace UnityEngine
 			m_LocalScale = src.m_LocalScale;
 		}
 
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.m_Parent != null)
-				{
-					t = t.m_Parent;
-				}
-				return t;
-			}
-		}
-
-		public int childCount { get { return m_Children.Count; } }
-
-		public Transform GetChild(int index)
-		{
-			return m_Children[index];
-		}
-
 		/// <summary>The child with that name, or a path of names separated by '/' (inactive children too).</summary>
 		public Transform Find(string name)
 		{
@@ -274,11 +204,6 @@ namespace UnityEngine
 				t = next;
 			}
 			return t;
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return new List<Transform>(m_Children).GetEnumerator();
 		}
 	}
 }

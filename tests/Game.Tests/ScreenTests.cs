@@ -42,6 +42,10 @@ public class ScreenTests : GameTest
 		Assert.Equal("Your purchase was failed.", Caption());
 		Assert.Equal(" x 0", Label("FireBall/Amount"));
 
+		Unibiller.CompletePurchaseForTest(Unibiller.AllPurchasableItems[(int)PurchaseItems.FireBall]);
+		Assert.Equal("Thank you. Your purchase was successful.", Caption());
+		Assert.Equal(" x 5", Label("FireBall/Amount"));
+
 		Run("click Ok", "click Play", "frames 2");
 		Assert.Equal(Vector3.one, Widget<UISprite>("Boosts/ExtraScore").transform.localScale);
 		Assert.Equal(Vector3.zero, Widget<UISprite>("Boosts/FireBall").transform.localScale);
