@@ -180,7 +180,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>PlayNow starts the clip at once; CompleteOthers starts it once the playing clips end (at once when none plays).</summary>
+		/// <summary>PlayNow starts the clip at once; CompleteOthers starts it once the playing clips end, a looping one at the end of its cycle (at once when none plays).</summary>
 		public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue)
 		{
 			AnimationState s = this[animation];
@@ -301,7 +301,15 @@ namespace UnityEngine
 						}
 						if (s.playId == id)
 						{
-							s.time = now;
+							// A clip queued with CompleteOthers waits for the end of the loop's cycle.
+							if (queue.Count > 0 && length > 0f && (int)(now / length) > (int)(prev / length))
+							{
+								StopState(s);
+							}
+							else
+							{
+								s.time = now;
+							}
 						}
 						break;
 					default:
