@@ -12,8 +12,8 @@ namespace Start
 	/// </summary>
 	public static class GameStart
 	{
-		public const float KICK_LINE_Z = 80f;
-		public const float GOAL_Z = 100f;
+		const float KICK_LINE_Z = 80f;
+		const float GOAL_Z = 100f;
 		static readonly Vector3 UI_ORIGIN = new Vector3(10000f, 0f, 0f);
 
 		public static void Load()
@@ -43,7 +43,7 @@ namespace Start
 			gameManager.obstructionController = BuildObstructions();
 			gameManager.itemController = BuildItems();
 			gameManager.mapController = BuildMap();
-			BuildPrefabs(guiManager);
+			BuildPrefabs();
 		}
 
 		#region world
@@ -221,8 +221,9 @@ namespace Start
 				keeper.detectBallController.colliders.Add(StartKit.Box(detect.gameObject, new Vector3(0f, 1.22f, 0f), new Vector3(2.44f, 2.44f, 0.2f), true, "Default"));
 			}
 
-			StartKit.Make<InsideGoalController>("Inside", goal.gameObject).goalController = goal;
-			StartKit.Box(goal.transform.Find("Inside").gameObject, new Vector3(0f, 1.22f, 1.8f), new Vector3(7.2f, 2.4f, 1.2f), true, "Default");
+			InsideGoalController inside = StartKit.Make<InsideGoalController>("Inside", goal.gameObject);
+			inside.goalController = goal;
+			StartKit.Box(inside.gameObject, new Vector3(0f, 1.22f, 1.8f), new Vector3(7.2f, 2.4f, 1.2f), true, "Default");
 			GoalPart(goal, "NetCenter", "Center", new Vector3(0f, 1.22f, 2.6f), new Vector3(7.6f, 2.6f, 0.2f));
 			GoalPart(goal, "NetLeft", "Left", new Vector3(-3.76f, 1.22f, 1.3f), new Vector3(0.2f, 2.6f, 2.6f));
 			GoalPart(goal, "NetRight", "Right", new Vector3(3.76f, 1.22f, 1.3f), new Vector3(0.2f, 2.6f, 2.6f));
@@ -393,7 +394,7 @@ namespace Start
 		#endregion
 
 		#region prefabs
-		static void BuildPrefabs(GuiManager gui)
+		static void BuildPrefabs()
 		{
 			GameObject menu = GuiPrefab("Prefabs/Gui/Menu", "Menu");
 			MenuController menuController = menu.AddComponent<MenuController>();
