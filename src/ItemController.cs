@@ -80,11 +80,13 @@ public class ItemController : MonoBehaviour {
 			SingletonMono<GameManager>.instance.SetAllStatus(AllStatus.CreateItem);
 
 			int index = 0;
-			// Chooses the first index whose own weight is at least alpha, not a running total;
-			// e.g. percents 50,30,20 and alpha 40 picks 0, and alpha 60 falls back to 0.
+			// Chooses by a running total of the items' own percent, set by ApplyNewPercents;
+			// e.g. item percents 50,30,20 and alpha 60 picks the second item.
 			alpha = Random.Range(0f,sumPercent);
-			for(int i=0; i<percents.Count; i++){
-				if(alpha <= percents[i]){
+			float total = 0;
+			for(int i=0; i<itemObjectController.Count; i++){
+				total += itemObjectController[i].percent;
+				if(alpha <= total){
 					index = i;
 					break;
 				}

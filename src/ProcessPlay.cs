@@ -23,15 +23,15 @@ public class ProcessPlay : MonoBehaviour {
 	}
 
 	private void MoveToLeft() {
-		// Bounds are checked against currentLane, not targetLane.
-		if(player.currentLane > stadiumManager.minLane ) {
+		// Bounds are checked against targetLane, the lane the player is heading to.
+		if(player.targetLane > stadiumManager.minLane ) {
 			// set player status to move left
 			player.MoveToLeft();
 		}
 	}
 	private void MoveToRight() {
 		// maxLane is treated as exclusive, so the last lane index is maxLane - 1.
-		if(player.currentLane < stadiumManager.maxLane - 1) {
+		if(player.targetLane < stadiumManager.maxLane - 1) {
 			// set player status to move right
 			player.MoveToRight();
 		}

@@ -25,4 +25,17 @@ public class PrototypeTests : GameTest
 		Assert.NotEqual(z, enemies[0].transform.position.z);
 		Assert.All(enemies, enemy => Assert.InRange(enemy.transform.position.z, -20f, 100f));
 	}
+
+	[Fact]
+	public void ASecondKeyWhileMovingIsBoundedByTheLaneTheRunnerIsHeadingTo()
+	{
+		Start.PrototypeStart.Load();
+		Run("frames 3", "key LeftArrow", "frames 2", "key LeftArrow", "frames 20");
+		PlayerMain runner = Object.FindObjectOfType<PlayerMain>();
+		Assert.Equal(0, runner.currentLane);
+		Assert.Equal(-3.592294f, runner.transform.position.x, 3);
+		Run("key LeftArrow", "frames 20");
+		Assert.Equal(0, runner.currentLane);
+		Assert.Equal(-3.592294f, runner.transform.position.x, 3);
+	}
 }

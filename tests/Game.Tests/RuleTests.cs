@@ -94,6 +94,27 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void ItemsAreDrawnByTheirOwnPercentsAndTheShortBoostDropsMostOften()
+	{
+		PlayerPrefs.SetInt("indexNotEnough", (int)IndexItemNotEnough.Shield);
+		StartGame(4);
+		Run("frames 1");
+		ItemController items = GameManager.instance.itemController;
+		int[] drops = new int[3];
+		for (int n = 0; n < 600; n++)
+		{
+			items.PlayerReplay();
+			items.CreateItem();
+			for (int i = 0; i < 3; i++)
+			{
+				drops[i] += items.itemObjectController[i].gameObject.activeSelf ? 1 : 0;
+			}
+		}
+		Assert.All(drops, count => Assert.True(count > 0));
+		Assert.True(drops[2] > drops[0] && drops[2] > drops[1]);
+	}
+
+	[Fact]
 	public void BoostsAreUsedUnusedAndSpentByCharges()
 	{
 		StartGame(1);
