@@ -81,7 +81,12 @@ public static class Program
 			UICamera.HostRelease();
 			break;
 		case "drag":
-			Drag(Point(words, 1), Point(words, 3));
+			List<Vector2> points = new List<Vector2>();
+			for (int i = 1; i + 1 < words.Length; i += 2)
+			{
+				points.Add(Point(words, i));
+			}
+			Drag(points);
 			break;
 		case "offline":
 			Application.internetReachability = NetworkReachability.NotReachable;
@@ -127,22 +132,26 @@ public static class Program
 	}
 
 	/// <summary>
-	/// A finger drag in ten steps: the UI under the finger gets OnDrag, and the gestures get the drag's
-	/// begin, moves and end.
+	/// A finger drag through the points, ten steps a leg: the UI under the finger gets OnDrag, and the
+	/// gestures get the drag's begin, moves and end.
 	/// </summary>
-	static void Drag(Vector2 from, Vector2 to)
+	static void Drag(List<Vector2> points)
 	{
-		UICamera.HostPress(from);
-		FingerGestures.RaiseDragBegin(0, from, from);
-		Vector2 last = from;
-		for (int i = 1; i <= 10; i++)
+		Vector2 last = points[0];
+		UICamera.HostPress(last);
+		FingerGestures.RaiseDragBegin(0, last, last);
+		for (int leg = 1; leg < points.Count; leg++)
 		{
-			Vector2 point = Vector2.Lerp(from, to, i / 10f);
-			FingerGestures.RaiseDragMove(0, point, point - last);
-			UICamera.HostDrag(point - last);
-			last = point;
+			Vector2 from = points[leg - 1];
+			for (int i = 1; i <= 10; i++)
+			{
+				Vector2 point = Vector2.Lerp(from, points[leg], i / 10f);
+				FingerGestures.RaiseDragMove(0, point, point - last);
+				UICamera.HostDrag(point - last);
+				last = point;
+			}
 		}
-		FingerGestures.RaiseDragEnd(0, to);
+		FingerGestures.RaiseDragEnd(0, last);
 		UICamera.HostRelease();
 	}
 

@@ -9,7 +9,7 @@ namespace RProject
 	{
 		/// <summary>Seconds an effect stays before it is destroyed.</summary>
 		public float lifeTime = 1.5f;
-		/// <summary>The HUD's boost icons and the particles that fly to them.</summary>
+		/// <summary>The HUD's boost icons and the particles that fly from them.</summary>
 		public EffectControlItem effectControlItem;
 
 		/// <summary>
@@ -35,7 +35,7 @@ namespace RProject
 
 		/// <summary>
 		/// A boost used when a mission starts shows its icon and flies the particles of the boosts in use
-		/// to it; a boost used up hides its icon and the particles.
+		/// from their icons to the screen point; a boost used up hides its icon and the particles.
 		/// </summary>
 		private void ShowBoost(AllStatus allStatus)
 		{

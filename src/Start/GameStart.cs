@@ -346,17 +346,17 @@ namespace Start
 			EffectControlItem effects = StartKit.Make<EffectControlItem>("BoostEffects", hud.gameObject);
 			effects.moveDuration = 0.5f;
 			effects.ScreenPosition = StartKit.Make("ScreenPosition", effects.gameObject, new Vector3(0f, 400f, 0f));
-			effects.ExtraScore = BoostIcon(effects.gameObject, "ExtraScore", out effects.S_ExtraScore);
-			effects.FireBall = BoostIcon(effects.gameObject, "FireBall", out effects.S_FireBall);
-			effects.Shield = BoostIcon(effects.gameObject, "Shield", out effects.S_Shield);
+			effects.ExtraScore = BoostIcon(effects, "ExtraScore", out effects.S_ExtraScore);
+			effects.FireBall = BoostIcon(effects, "FireBall", out effects.S_FireBall);
+			effects.Shield = BoostIcon(effects, "Shield", out effects.S_Shield);
 			return hud;
 		}
 
-		static GameObject BoostIcon(GameObject parent, string name, out GameObject particle)
+		static GameObject BoostIcon(EffectControlItem effects, string name, out GameObject particle)
 		{
-			GameObject icon = StartKit.Sprite(name, parent, "Icon" + name).gameObject;
+			GameObject icon = StartKit.Sprite(name, effects.gameObject, "Icon" + name).gameObject;
 			icon.SetActive(false);
-			particle = StartKit.Make<ParticleSystem>("S_" + name, parent).gameObject;
+			particle = StartKit.Make<ParticleSystem>("S_" + name, effects.ScreenPosition).gameObject;
 			particle.AddComponent<TweenPosition>();
 			particle.SetActive(false);
 			return icon;
@@ -538,8 +538,9 @@ namespace Start
 				row.lbStt = stt.GetComponentInChildren<UILabel>();
 				row.spStt = StartKit.Sprite("Background", stt, string.Empty);
 				GameObject info = StartKit.Label("Info", row.gameObject, "Info").gameObject;
-				StartKit.Tween<TweenScale>(info, 1);
-				StartKit.Tween<TweenAlpha>(info, 2);
+				info.transform.localScale = Vector3.zero;
+				StartKit.Tween<TweenScale>(info, 1).from = Vector3.zero;
+				StartKit.Tween<TweenScale>(info, 2).to = Vector3.zero;
 				StartKit.Button("InfoOpen", row.gameObject, row.gameObject, "BtnInfoOpenClick");
 				StartKit.Button("InfoClose", row.gameObject, row.gameObject, "BtnInfoCloseClick");
 				view.arrItemView[i] = row;

@@ -20,6 +20,24 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
+	public void ADragBentToOneSideCurvesTheShotOutToThatSide()
+	{
+		float[] widest = new float[2];
+		for (int side = 0; side < 2; side++)
+		{
+			Engine.Reset();
+			TutorialDone();
+			StartGame(3);
+			string[] script = Script("goal");
+			Run(script[0..^3]);
+			Run(side == 0 ? "drag 191 261 128 430 225 599" : "drag 191 261 288 430 225 599", "frames 24");
+			widest[side] = GameManager.instance.mainCharacterController.playerController.ballController.myCollider.transform.position.x;
+		}
+		Assert.True(widest[0] < -3.5f, "left bend at " + widest[0]);
+		Assert.True(widest[1] > -2f, "right bend at " + widest[1]);
+	}
+
+	[Fact]
 	public void RunningIntoADefenderLoadsTheSameMissionAgain()
 	{
 		TutorialDone();

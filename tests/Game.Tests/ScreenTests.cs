@@ -25,12 +25,17 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void TheBoostShopUsesAndRefundsStockAndAsksToBuyWithout()
+	public void TheBoostShopShowsInfoUsesAndRefundsStockAndAsksToBuyWithout()
 	{
 		TutorialDone();
 		PlayerPrefs.SetString("dicBoots", "1|2|2|0|3|0|0|0|");
 		StartGame(1);
-		Run("frames 5", "click Play", "frames 2", "click ExtraScore/Stt");
+		Run("frames 5", "click Play", "frames 2");
+		Assert.Equal(Vector3.zero, Widget<UILabel>("ExtraScore/Info").transform.localScale);
+		Run("click ExtraScore/InfoOpen", "frames 20");
+		Assert.Equal(Vector3.one, Widget<UILabel>("ExtraScore/Info").transform.localScale);
+		Run("click ExtraScore/InfoClose", "frames 20", "click ExtraScore/Stt");
+		Assert.Equal(Vector3.zero, Widget<UILabel>("ExtraScore/Info").transform.localScale);
 		Assert.Equal(" x 1", Label("ExtraScore/Amount"));
 		Assert.Equal("Used", Label("ExtraScore/Stt/Label"));
 		Run("click ExtraScore/Stt", "click ExtraScore/Stt");
@@ -49,6 +54,9 @@ public class ScreenTests : GameTest
 		Run("click Ok", "click Play", "frames 2");
 		Assert.Equal(Vector3.one, Widget<UISprite>("Boosts/ExtraScore").transform.localScale);
 		Assert.Equal(Vector3.zero, Widget<UISprite>("Boosts/FireBall").transform.localScale);
+		EffectControlItem effects = Object.FindObjectOfType<EffectControlItem>();
+		Run("frames 20");
+		Assert.Equal(effects.ScreenPosition.transform.position, effects.S_ExtraScore.transform.position);
 	}
 
 	[Fact]
