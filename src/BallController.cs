@@ -272,11 +272,11 @@ public class BallController : MonoBehaviour
         if (this.currentStatus == BallStatus.MovePhysic || this.currentStatus == BallStatus.MoveOnGround || this.currentStatus == BallStatus.Goal || this.currentStatus == BallStatus.Lose)
         {
         
-            this.myCollider.gameObject.rigidbody.isKinematic = true;
             // The velocities are kept so Resume can restore them with VelocityChange, which
-            // ignores mass.
+            // ignores mass; they are read before the body turns kinematic and stops.
             this.saveVelocity = this.myCollider.gameObject.rigidbody.velocity;
             this.saveAngularVelocity = this.myCollider.gameObject.rigidbody.angularVelocity;
+            this.myCollider.gameObject.rigidbody.isKinematic = true;
         }
         this.SetStatus(BallStatus.Pause);
         SetAnimationSpeed(0f);

@@ -89,8 +89,8 @@ public class MainCharacterController : MonoBehaviour
             case MainCharacterStatus.Fall:
             break;
             case MainCharacterStatus.Slide:           
-                // The slide slows to a stop in 1/1.6 ≈ 0.625 s. The factor is reset to 1 only in
-                // Awake and LoadMission.
+                // The slide slows to a stop in 1/1.6 ≈ 0.625 s. The factor is reset to 1 as each
+                // slide begins.
                 alphaSlideSpeed -= Time.deltaTime * 1.6f;
                 if (alphaSlideSpeed>0)
                 {
@@ -147,6 +147,7 @@ public class MainCharacterController : MonoBehaviour
     }
     public void PlayerSlide()
     {
+        alphaSlideSpeed = 1;
         SetStatus(MainCharacterStatus.Slide);
         cameraController.PauseCamera();
     }

@@ -341,6 +341,8 @@ public class PlayerController : CharacterController {
 
 	public void Kick() {
 		if(currentStatus == PlayerStatus.Running || currentStatus == PlayerStatus.MovingLeft || currentStatus == PlayerStatus.MovingRight) {
+			// Update stops the lane change once kicking, so the player is set onto its lane here.
+			this.transform.localPosition = new Vector3(currentLane*RDefine.LANE_WIDTH, this.transform.localPosition.y, this.transform.localPosition.z);
 			SetStatus(PlayerStatus.Kick);
 			SingletonMono<GuiManager>.instance.mainUIController.EnableBall(true);
 		}

@@ -173,13 +173,13 @@ namespace UnityEngine
 			set { m_UseGravity = value; }
 		}
 
-		/// <summary>A kinematic body is moved only by its transform; turning it dynamic again starts it at rest.</summary>
+		/// <summary>A kinematic body is moved only by its transform and has no velocity; a change either way starts it at rest.</summary>
 		public bool isKinematic
 		{
 			get { return m_IsKinematic; }
 			set
 			{
-				if (m_IsKinematic && !value)
+				if (m_IsKinematic != value)
 				{
 					m_Velocity = Vector3.zero;
 					m_AngularVelocity = Vector3.zero;

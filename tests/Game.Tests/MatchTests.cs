@@ -38,6 +38,18 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
+	public void APauseWhileTheBallFliesUnderPhysicsKeepsItsFlightOnResume()
+	{
+		TutorialDone();
+		StartGame(3);
+		Run(Script("goal")[0..^2]);
+		Run("frames 34");
+		Assert.False(GameManager.instance.mainCharacterController.playerController.ballController.myCollider.rigidbody.isKinematic);
+		Run("click Pause", "frames 10", "click Resume", "frames 60");
+		Assert.Equal("1", Label("TeamScore1"));
+	}
+
+	[Fact]
 	public void RunningIntoADefenderLoadsTheSameMissionAgain()
 	{
 		TutorialDone();
