@@ -191,16 +191,16 @@ public class ResultViewController : MonoBehaviour {
 			spIconCup.gameObject.transform.localScale = Vector3.one;
 			spIconCup.MakePixelPerfect();
 		}
-		int c =  Singleton<ConfigManager>.instance.configLevelCup.GetScoreCurCup(score);
-		int d =  Singleton<ConfigManager>.instance.configLevelCup.GetScoreNexCup(score);
+		int scoreCurCup =  Singleton<ConfigManager>.instance.configLevelCup.GetScoreCurCup(score);
+		int scoreNextCup =  Singleton<ConfigManager>.instance.configLevelCup.GetScoreNexCup(score);
  		spIconCupNew.spriteName = Singleton<ConfigManager>.instance.configLevelCup.GetIconNextCup(score);
 		spIconCupNew.MakePixelPerfect();
 		// The fill is progress from the current cup's score toward the next one. For example,
-		// c=100, d=300 and score 200 give 0.5. When c equals d the fill is full, which also avoids
-		// dividing by zero.
+		// scoreCurCup=100, scoreNextCup=300 and score 200 give 0.5. When the two are equal the
+		// fill is full, which also avoids dividing by zero.
 		float per = 1;
-		if(c != d)
-			per  = ((float)(score - c ))/((float)(d - c));
+		if(scoreCurCup != scoreNextCup)
+			per  = (float)(score - scoreCurCup) / (scoreNextCup - scoreCurCup);
 		spIconCupNew.fillAmount = per; 
 	}
 

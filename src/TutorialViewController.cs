@@ -8,7 +8,7 @@ public class TutorialViewController : MonoBehaviour
     public float[] arrDelay;
     GameObject goCurTuto = null;
 
-    Vector2 lastDragPos = Vector2.zero;
+    Vector2 dragTotal = Vector2.zero;
     // Use this for initialization
     void Start()
     {
@@ -93,25 +93,25 @@ public class TutorialViewController : MonoBehaviour
 
     void OnDrag(Vector2 deltal)
     {
-        lastDragPos += deltal;
+        dragTotal += deltal;
         // Drag deltas add up until they pass 100 units either way. Only a right swipe advances
         // step 1 and only a left swipe advances step 0, but a swipe the wrong way still resets the
         // running total.
-        if (lastDragPos.x > 1 * 100)
+        if (dragTotal.x > 1 * 100)
         {
             if (SingletonMono<TutorialManager>.instance.stepTuto == 1)
             {
                 CallFuntionAndNext();
             }
-            lastDragPos = Vector2.zero;
+            dragTotal = Vector2.zero;
         }
-        else if (lastDragPos.x < -1 * 100)
+        else if (dragTotal.x < -1 * 100)
         {
             if (SingletonMono<TutorialManager>.instance.stepTuto == 0)
             {
                 CallFuntionAndNext();
             }
-            lastDragPos = Vector2.zero;
+            dragTotal = Vector2.zero;
         }
     }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class WarningObjectController : MonoBehaviour {
-	public UISprite A2;
+	public UISprite spIcon;
 	// Use this for initialization
 	void Start () {
 	
@@ -29,6 +29,6 @@ public class WarningObjectController : MonoBehaviour {
 
 	public void SetColor(Color color)
 	{
-		A2.color = color;
+		spIcon.color = color;
 	}
 }

@@ -334,7 +334,7 @@ namespace Start
 			warnings.spawnPool = warnings.gameObject.AddComponent<SpawnPool>();
 			WarningObjectController warning = StartKit.Make<WarningObjectController>("Warning", null);
 			StartKit.Prefab(null, warning.gameObject);
-			warning.A2 = StartKit.Sprite("A2", warning.gameObject, "Exclamation");
+			warning.spIcon = StartKit.Sprite("Icon", warning.gameObject, "Exclamation");
 			warnings.poolItems.Add(warning);
 			hud.warningController = warnings;
 
