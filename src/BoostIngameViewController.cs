@@ -65,7 +65,7 @@ public class BoostIngameViewController : MonoBehaviour
 			if (dicTotalBoots.ContainsKey(item))
 			{
 				// Fill is remaining over starting, e.g. 2 left of 4 gives 0.5.
-				float percentfill = (float)dicLastBoots[item] / (float)(dicTotalBoots[item]);
+				float percentfill = (float)dicLastBoots[item] / dicTotalBoots[item];
 				arrIcon[(int)item].fillAmount = percentfill;
 			}
 			else

@@ -123,7 +123,6 @@ public class CameraController : MonoBehaviour
     {
         // The aim is taken from the camera's position at this moment.
         Vector3 forward = GameManager.instance.teamBController.goalController.transform.position - this.transform.position;
-        float angle = Vector3.Angle(forward, this.transform.forward);
         this.toTarget = Quaternion.LookRotation(forward);
         this.status = CameraStatus.Rotate;
 

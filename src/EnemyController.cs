@@ -270,8 +270,7 @@ public class EnemyController : CharacterController
 	{
 		// Created once per enemy and reused across later Inits.
 		if (warningObjectController == null) {
-			WarningObjectController warningObjectController	= GuiManager.instance.mainUIController.SpawnWarningObjectController(RProject.Warning.Exclamation);
-			this.warningObjectController = warningObjectController;
+			this.warningObjectController = GuiManager.instance.mainUIController.SpawnWarningObjectController(RProject.Warning.Exclamation);
 			this.warningObjectController.EnableWarningObject(false);
 		}
 	}

@@ -20,8 +20,7 @@ public class ItemObjectController : MonoBehaviour {
 	/// Starting direction is random, 0 left or 1 right.
 	/// </summary>
 	void Start () {
-		int alpha = Random.Range (0, 2);
-		if (alpha == 0) {
+		if (Random.Range (0, 2) == 0) {
 			SetStatus(ItemStatus.MoveLeft);
 		}
 		else {

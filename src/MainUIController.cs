@@ -310,7 +310,6 @@ public class MainUIController : MonoBehaviour
 		List<Vector2> list = new List<Vector2>();
 		//lay huong cua tia
 		Vector3 dirTrail = listPosition[listPosition.Count-1] - listPosition[0];
-		Ray rayTrail = new Ray(listPosition[0], dirTrail);
 		Vector2 tStart = new Vector2(listPosition[0].x, listPosition[0].y);
 		Vector2 tEnd = new Vector2(listPosition[listPosition.Count-1].x, listPosition[listPosition.Count-1].y);
 		Vector2 tHeight = new Vector2();
@@ -333,12 +332,11 @@ public class MainUIController : MonoBehaviour
 		
 		// Samples the point a quarter of the way through the list, e.g. index 2 of 10. With fewer
 		// than 4 points this is the start point, so the height is 0.
-		int tIndex = (int)((float)(listPosition.Count) / 4);
+		int tIndex = listPosition.Count / 4;
 		Vector3 v = Vector3.Cross(dirTrail, (listPosition[tIndex]-listPosition[0]));
 		// The cross product's length is the swipe length times the point's distance from the line,
 		// e.g. 400 * 60 = 24000 gives a height of 1.
-		float th = v.magnitude / 24000;
-		tHeight.y = th;
+		tHeight.y = v.magnitude / 24000;
 		tHeight.x = (float)1/3;
 		if (tLeftRight >= 0)
 		{
@@ -350,10 +348,9 @@ public class MainUIController : MonoBehaviour
 		}
 		list.Add(tHeight);
 		// Second sample at the middle of the list, e.g. index 5 of 10.
-		tIndex = (int)((float)(listPosition.Count) * 2 / 4);
+		tIndex = listPosition.Count * 2 / 4;
 		v = Vector3.Cross(dirTrail, (listPosition[tIndex]-listPosition[0]));
-		th = v.magnitude / 24000;
-		tHeight.y = th;
+		tHeight.y = v.magnitude / 24000;
 		tHeight.x = (float)2/3;
 		if (tLeftRight >= 0)
 		{

@@ -28,8 +28,6 @@ public class ResultViewController : MonoBehaviour {
 	public GameObject goX2;
 	public UISprite spIconCup;
 	public UISprite spIconCupNew;
-	static System.Action ea ;
-	static System.Action eb ;
 	
 	void Start()
 	{ 

@@ -29,7 +29,7 @@ namespace RProject
 			GameObject prefab = Resources.Load(config.path) as GameObject;
 			if (prefab == null)
 				return;
-			GameObject effect = (GameObject)Instantiate(prefab, GetEventPosition(allStatus), Quaternion.identity);
+			GameObject effect = Instantiate(prefab, GetEventPosition(allStatus), Quaternion.identity);
 			StartCoroutine(DestroyLater(effect));
 		}
 

@@ -26,7 +26,7 @@ public class SpawnPool : MonoBehaviour
 		}
 		if (instance == null)
 		{
-			instance = ((GameObject)Object.Instantiate(prefab.gameObject, pos, rot)).transform;
+			instance = Object.Instantiate(prefab.gameObject, pos, rot).transform;
 			prefabOfInstance[instance] = prefab;
 		}
 		instance.parent = transform;

@@ -94,8 +94,7 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 eulerAngles)
 		{
-			Quaternion q = Quaternion.Euler(eulerAngles);
-			m_LocalRotation = m_LocalRotation * q;
+			m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulerAngles);
 		}
 
 		public void Rotate(float x, float y, float z)

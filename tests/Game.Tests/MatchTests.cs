@@ -28,8 +28,7 @@ public class MatchTests : GameTest
 			Engine.Reset();
 			TutorialDone();
 			StartGame(3);
-			string[] script = Script("goal");
-			Run(script[0..^3]);
+			Run(Script("goal")[0..^3]);
 			Run(side == 0 ? "drag 191 261 128 430 225 599" : "drag 191 261 288 430 225 599", "frames 24");
 			widest[side] = GameManager.instance.mainCharacterController.playerController.ballController.myCollider.transform.position.x;
 		}
