@@ -220,9 +220,9 @@ public class GameManager : SingletonMono<GameManager> {
 		ResultViewController.bestScoreOld = userData.bestScore;
 		if (PlayerPrefs.HasKey ("indexNotEnough")) {
 			userData.indexNotEnough = PlayerPrefs.GetInt ("indexNotEnough");
-			// -1 or a missing key picks a new random index from 0 to 2; the upper bound of the int
+			// None or a missing key picks a new random index from 0 to 2; the upper bound of the int
 			// overload is excluded.
-			if (userData.indexNotEnough == -1)
+			if (userData.indexNotEnough == (int)IndexItemNotEnough.None)
 				userData.indexNotEnough = Random.Range (0, 3);
 		} else {
 			userData.indexNotEnough = Random.Range (0, 3);

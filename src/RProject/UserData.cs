@@ -13,8 +13,8 @@ namespace RProject
 		public bool isEnableSound = true;
 		public bool isTutorialDone;
 		public int bestScore;
-		/// <summary>An IndexItemNotEnough value; -1 (None) until one is picked at load.</summary>
-		public int indexNotEnough = -1;
+		/// <summary>An IndexItemNotEnough value; None until one is picked at load.</summary>
+		public int indexNotEnough = (int)IndexItemNotEnough.None;
 		/// <summary>Per cup, 1 once its achievement has been unlocked.</summary>
 		public Dictionary<LevelCup, int> achievementData = new Dictionary<LevelCup, int>();
 	}

@@ -16,7 +16,7 @@ public class RuleTests : GameTest
 		PlayerPrefs.SetString("dicBoots", "2|5|3|0|");
 		PlayerPrefs.SetInt("bestScore", 120);
 		PlayerPrefs.SetInt("isEnableMusic", 0);
-		PlayerPrefs.SetInt("indexNotEnough", -1);
+		PlayerPrefs.SetInt("indexNotEnough", (int)IndexItemNotEnough.None);
 		StartGame(1);
 		Run("frames 1");
 		Assert.Equal(5, GameManager.instance.GetAmountInvenBoot(ItemType.FireBall));

@@ -14,7 +14,7 @@ public class TutorialTests : GameTest
 		Assert.Equal("Swipe left", Label("Tutorial/Tutorial0"));
 		Assert.Equal(MainCharacterStatus.Pause, GameManager.instance.mainCharacterController.currentStatus);
 		Run(script[6..8]);
-		Assert.Equal(-1, GameManager.instance.mainCharacterController.playerController.currentLane);
+		Assert.Equal(RDefine.MIN_LANE, GameManager.instance.mainCharacterController.playerController.currentLane);
 		Assert.Equal("Swipe right", Label("Tutorial/Tutorial1"));
 		Run(script[8..10]);
 		Assert.Equal("Draw from the ball to the goal", Label("Tutorial/Tutorial2"));
