@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Derives from CharacterController, so each enemy is a Unity component carrying a collision
-/// capsule.
+/// Derives from this project's CharacterController, the base of the moving characters, not the
+/// engine's collision capsule of the same name.
 /// </summary>
 public class EnemyBase : CharacterController
 {
